@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class GetColor_BeamLine : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		BeamParam bp = transform.root.gameObject.GetComponent<BeamParam>();
+		// Without a BeamParam on the root object, the BeamLine keeps its own settings.
+		if(bp == null) return;
+
+		BeamLine bl = gameObject.GetComponent<BeamLine>();
+		bl.BeamColor = bp.BeamColor;
+		bl.StartSize = bp.Scale * 0.5f;
+		bl.AnimationSpd = bp.AnimationSpd;
+		bl.MaxLength = bp.MaxLength;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
