@@ -87,6 +87,11 @@ public static class Scenes
 
     static void Hide(params GameObject[] objects) { foreach (GameObject go in objects) go.SetActive(false); }
 
+    static void Under(GameObject parent, params GameObject[] children)
+    {
+        foreach (GameObject child in children) child.transform.SetParent(parent.transform);
+    }
+
     static Slider Range(Slider slider, float min, float max)
     {
         slider.minValue = min;
@@ -240,6 +245,16 @@ public static class Scenes
         Fill(pui, canvas.transform);
         Hide(pui.leantE, pui.IncomingDanger, pui.Damage, pui.LevelCompleted, pui.GameOverAdBtn, pui.GameOverCoinBtn,
             pui.GameOverHomeBtn, pui.GameOverRestartBtn, pui.HoldYourFingerOnScreen, pui.Great, pui.SwipeLeftRight, pui.GetReady);
+        // The story sits in its panel; the tally and revive offers in the game-over panel.
+        Under(pui.convoPanel, pui.enemy, pui.player, pui.T1.gameObject, pui.T2.gameObject, pui.T3.gameObject, pui.T4.gameObject, pui.fB, pui.sB, pui.tb, pui.goButton);
+        Under(pui.GameOverAdpanel, pui.GameOverAdBtn, pui.GameOverCoinBtn);
+        Under(pui.GameOverPanelInner, pui.ResultDistanceCoverText.gameObject, pui.ResultKillScoreText.gameObject, pui.ResultCoinsText.gameObject,
+            pui.ResultTotalScoreText.gameObject, highScore.gameObject, pui.ResultLevelCompleteBonusText.gameObject, pui.LevelCompleted, pui.LevelSlider.gameObject,
+            pui.GameOverHomeBtn, pui.GameOverRestartBtn);
+        Under(pui.GameOverPanel, pui.GameOverAdpanel, pui.GameOverPanelInner);
+        Under(pui.RewardedOrNotPanel, pui.RewardedOrNotResultText.gameObject);
+        Under(pui.IncomingDanger, pui.IncomingDangerEnemyLevelText.gameObject);
+        Under(pui.PausePanel, pui.SFXSlider.gameObject, pui.MusicSlider.gameObject, pui.PlayerControlSensitivitySlider.gameObject);
         Range(pui.SFXSlider, -80, 0).onValueChanged.AddListener(pui.Sfx);
         Range(pui.MusicSlider, -80, 0).onValueChanged.AddListener(pui.Music);
         Range(pui.PlayerControlSensitivitySlider, 0, 10).onValueChanged.AddListener(pui.PlayerControlSensitivity);
@@ -255,6 +270,8 @@ public static class Scenes
             convo.dialogues[i].text = "(dialogue line " + i + ")";
         }
         Fill(convo, canvas.transform);
+        Under(convo.levelCompleteConvoPanel, convo.enemy, convo.player, convo.B1, convo.B2, convo.B3, convo.B4, convo.B5, convo.B6, convo.goButton);
+        foreach (Text line in convo.dialogues) line.transform.SetParent(convo.levelCompleteConvoPanel.transform);
 
         // Lane traffic: four vehicle kinds, easiest first, pooled per lane; and the four bosses.
         GameObject traffic = new GameObject("EnemyVehiclePooling");
