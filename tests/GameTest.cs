@@ -15,9 +15,16 @@ public abstract class GameTest : IDisposable
     protected GameTest()
     {
         PlayerPrefs.DeleteAll();
-        // A new process starts the game's static fields from their initial values.
-        foreach (Type t in typeof(GameManager).Assembly.GetTypes())
-            if (t.TypeInitializer != null && !t.ContainsGenericParameters) t.TypeInitializer.Invoke(null, null);
+        // A new process starts the game's session flags from their initial values.
+        GameManager.BoostIsOn = false;
+        GameManager.IsLuckyDrawCoins = false;
+        GameManager.IsLuckyDrawAd = false;
+        GameManager.RewardedForAd = "No";
+        GameManager.NotRewardedFor = null;
+        GameManager.RewardedForAdMain = "No";
+        GameManager.RewardedForCoin = "No";
+        GameManager.AdRequestFor = "Coins";
+        GameManager.ShowUpgradePanel = "False";
         Advertisement.ResultForTest = ShowResult.Finished;
         Advertisement.Shown.Clear();
         UnityPurchasing.PaysForTest = false;
