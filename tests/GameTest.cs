@@ -38,12 +38,50 @@ public abstract class GameTest : IDisposable
 
     protected static void Start() { Scenes.Start(); }
 
-    /// <summary>Starts the game and presses Play; the round is loaded.</summary>
+    /// <summary>Starts the game and presses Play; the round is loaded and has run its first frame.</summary>
     protected static void StartRound()
     {
         Scenes.Start();
         Tap("MainUi.OnPlayPressed");
         Engine.Frame();
+        Engine.Frame();
+    }
+
+    /// <summary>A round after the first one: no story, traffic at once.</summary>
+    protected static PlayUi Round()
+    {
+        PlayerPrefs.SetString("IsPlayTutorial", "No");
+        StartRound();
+        return Script<PlayUi>();
+    }
+
+    /// <summary>How many active objects have that name.</summary>
+    protected static int Count(string name)
+    {
+        int n = 0;
+        foreach (GameObject go in Engine.Objects) if (go.activeInHierarchy && go.name == name) n++;
+        return n;
+    }
+
+    /// <summary>A private field of a script, read as the engine's inspector would.</summary>
+    protected static T Field<T>(object script, string name)
+    {
+        return (T)script.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(script);
+    }
+
+    protected static GameObject Car() { return GameObject.FindGameObjectWithTag("Player"); }
+
+    /// <summary>Drops a prefab where the car is, as driving into it.</summary>
+    protected static GameObject DriveInto(string prefab)
+    {
+        return (GameObject)UnityEngine.Object.Instantiate(Resources.Load(prefab), Car().transform.position, Quaternion.identity);
+    }
+
+    /// <summary>Runs frames until the condition holds, at most the given seconds.</summary>
+    protected static void RunUntil(Func<bool> condition, float seconds)
+    {
+        for (int i = 0; i < seconds * 60 && !condition(); i++) Engine.Frame();
+        Assert.True(condition());
     }
 
     protected static void Tap(string command) { Assert.Equal("", Program.Command(command)); }
