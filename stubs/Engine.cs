@@ -141,6 +141,8 @@ namespace UnityEngine
             RunStarts();
             foreach (MonoBehaviour mb in Scripts())
                 if (Runs(mb) && mb.started) Send(mb, "Update");
+            foreach (MonoBehaviour mb in Scripts())
+                if (Runs(mb) && mb.started) Send(mb, "OnGUI");
             foreach (Coroutine c in coroutines.ToArray())
             {
                 if (c.done || c.steppedFrame == frame) continue;

@@ -142,6 +142,11 @@ namespace UnityEngine
             foreach (Component c in components.ToArray())
                 if (c is MonoBehaviour mb) Engine.Send(mb, methodName, value);
         }
+        public void SendMessage(string methodName)
+        {
+            foreach (Component c in components.ToArray())
+                if (c is MonoBehaviour mb) Engine.Send(mb, methodName);
+        }
 
         public static GameObject FindGameObjectWithTag(string tag)
         {
