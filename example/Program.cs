@@ -20,7 +20,9 @@ public static class Program
         while ((line = Console.ReadLine()) != null)
         {
             line = line.Trim();
-            if (line.Length > 0) Console.Out.Write(Command(line));
+            if (line.Length == 0) continue;
+            try { Console.Out.Write(Command(line)); }
+            catch (Exception e) { Engine.LogException(e is TargetInvocationException t ? t.InnerException : e); }
         }
         return 0;
     }
