@@ -4,10 +4,12 @@
 //   slide <object> <value>         drags the slider on that object
 //   show                           the screen as text
 using System;
+using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Text;
+using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -34,7 +36,15 @@ public static class Program
         if (words[0] == "show") return Show();
         if (words[0] == "wait" && words.Length == 2)
         {
-            Engine.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
+            // Real seconds, as on a phone: each frame waits for its 1/60 s of the clock.
+            int frames = (int)Math.Round(float.Parse(words[1], CultureInfo.InvariantCulture) / Engine.FrameTime);
+            Stopwatch clock = Stopwatch.StartNew();
+            for (int i = 1; i <= frames; i++)
+            {
+                Engine.Frame();
+                TimeSpan due = TimeSpan.FromSeconds(i * Engine.FrameTime);
+                if (clock.Elapsed < due) Thread.Sleep(due - clock.Elapsed);
+            }
             return "";
         }
         if (words[0] == "slide" && words.Length == 3)
