@@ -123,7 +123,6 @@ namespace UnityEngine
         public static void Frame()
         {
             frame++;
-            Time.unscaledDeltaTime = FrameTime;
             Time.realTime += FrameTime;
             Time.deltaTime = FrameTime * Time.timeScale;
             Time.scaledTime += Time.deltaTime;

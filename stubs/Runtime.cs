@@ -15,9 +15,6 @@ namespace UnityEngine
         static float frameDelta;
         public static float timeScale = 1;
         public static float deltaTime { get { return inFixedStep ? 0.02f : frameDelta; } internal set { frameDelta = value; } }
-        public static float unscaledDeltaTime { get; internal set; }
-        public static float time { get { return (float)scaledTime; } }
-        public static float realtimeSinceStartup { get { return (float)realTime; } }
         internal static void Reset() { scaledTime = realTime = 0; timeScale = 1; frameDelta = 0; inFixedStep = false; }
     }
 
