@@ -138,9 +138,10 @@ namespace UnityEngine
                 Time.inFixedStep = false;
             }
             RunStarts();
-            foreach (MonoBehaviour mb in Scripts())
+            List<MonoBehaviour> scripts = Scripts();
+            foreach (MonoBehaviour mb in scripts)
                 if (Runs(mb) && mb.started) Send(mb, "Update");
-            foreach (MonoBehaviour mb in Scripts())
+            foreach (MonoBehaviour mb in scripts)
                 if (Runs(mb) && mb.started) Send(mb, "OnGUI");
             foreach (Coroutine c in coroutines.ToArray())
             {
@@ -218,10 +219,9 @@ namespace UnityEngine
         {
             var key = (type, methodName, argCount);
             if (methodCache.TryGetValue(key, out MethodInfo found)) return found;
-            for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-                foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (m.Name == methodName && m.GetParameters().Length == argCount) { found = m; goto done; }
-            done:
+            for (Type t = type; t != null && t != typeof(MonoBehaviour) && found == null; t = t.BaseType)
+                found = Array.Find(t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly),
+                    m => m.Name == methodName && m.GetParameters().Length == argCount);
             methodCache[key] = found;
             return found;
         }
