@@ -126,6 +126,8 @@ public class RoundTests : GameTest
         Assert.Equal(5, Count("RegulerBullet(Clone)"));
         Tap("PlayerSliderMovement.OnDown");
         Assert.Equal(1, Time.timeScale);
+        Run(8);
+        Assert.Contains(Engine.Objects, go => go.activeInHierarchy && go.name == "RegulerBullet(Clone)" && go.transform.position.y < -3);
     }
 
     [Fact]
