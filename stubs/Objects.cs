@@ -128,7 +128,6 @@ namespace UnityEngine
             return null;
         }
         public T GetComponentInChildren<T>() { return transform.GetComponentInChildren<T>(); }
-        public T GetComponentInParent<T>() { return transform.GetComponentInParent<T>(); }
 
         /// <summary>Sends a message to every script on this object by method name, as the engine does.</summary>
         public void SendMessage(string methodName, object value)
@@ -166,7 +165,6 @@ namespace UnityEngine
         public string tag { get { return owner.tag; } set { owner.tag = value; } }
         public bool CompareTag(string t) { return owner.tag == t; }
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return owner.GetComponent(type); }
         public T GetComponentInChildren<T>()
         {
             foreach (GameObject go in owner.Subtree(false))
