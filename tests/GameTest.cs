@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.Purchasing;
@@ -53,6 +54,25 @@ public abstract class GameTest : IDisposable
         PlayerPrefs.SetString("IsPlayTutorial", "No");
         StartRound();
         return Script<PlayUi>();
+    }
+
+    /// <summary>The lane vehicles on the road.</summary>
+    protected static GameObject[] Vehicles()
+    {
+        return Engine.Objects.Where(go => go.activeInHierarchy && go.GetComponent<EnemyVehicle>() != null).ToArray();
+    }
+
+    /// <summary>A round after the first that ends at game over, with that many coins picked up.</summary>
+    protected static PlayUi GameOver(int coins)
+    {
+        PlayUi pui = Round();
+        for (int i = 0; i < coins; i++) { DriveInto("NCoinP"); Run(0.05f); }
+        Run(2);
+        pui.UpdateHealth(100);
+        Run(1.1f);
+        Assert.True(Shown(pui.GameOverTimer));
+        Assert.Equal(0, Time.timeScale);
+        return pui;
     }
 
     /// <summary>How many active objects have that name.</summary>

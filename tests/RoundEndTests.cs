@@ -99,13 +99,13 @@ public class RoundEndTests : GameTest
         Assert.True(pui.StopCountingDistance);
         Assert.False(pui.DistanceCoverText.enabled);
         Assert.False(Shown(pui.PlayCoinImageObj));
-        int lanes = Engine.Objects.Count(go => go.activeInHierarchy && go.GetComponent<EnemyVehicle>() != null);
+        int lanes = Vehicles().Length;
         Assert.Equal(3, lanes);
         Assert.False(Shown(evp.BigEnemyTank1));
         Run(3.1f);
         Assert.True(Shown(evp.BigEnemyTank1));
         Run(6);
-        Assert.True(Engine.Objects.Count(go => go.activeInHierarchy && go.GetComponent<EnemyVehicle>() != null) < lanes);
+        Assert.True(Vehicles().Length < lanes);
     }
 
     [Fact]
@@ -120,21 +120,11 @@ public class RoundEndTests : GameTest
         DriveInto("BoostP");
         Run(8);
         Assert.False(Shown(pui.IncomingDanger));
-        Assert.Equal(4, Engine.Objects.Count(go => go.activeInHierarchy && go.GetComponent<EnemyVehicle>() != null));
+        Assert.Equal(4, Vehicles().Length);
         RunUntil(() => Shown(pui.IncomingDanger), 10);
         Assert.True(Shown(pui.Van));
         Run(3.1f);
         Assert.True(Shown(Script<EnemyVehiclePooling>().BigEnemyVan));
-    }
-
-    static PlayUi GameOver(int coins)
-    {
-        PlayUi pui = Round();
-        for (int i = 0; i < coins; i++) { DriveInto("NCoinP"); Run(0.05f); }
-        Run(2);
-        pui.UpdateHealth(100);
-        Run(1.1f);
-        return pui;
     }
 
     [Fact]

@@ -5,11 +5,6 @@ using Xunit;
 
 public class RoundTests : GameTest
 {
-    static GameObject[] Vehicles()
-    {
-        return Engine.Objects.Where(go => go.activeInHierarchy && go.GetComponent<EnemyVehicle>() != null).ToArray();
-    }
-
     [Fact]
     public void FirstRoundStoryTypesEachLineInTurn()
     {
@@ -74,7 +69,7 @@ public class RoundTests : GameTest
         PlayerPrefs.SetInt("Level", 10);
         Round();
         Run(20);
-        Assert.Contains(Engine.Objects, go => go.activeInHierarchy && go.name != "LaneData[0](Clone)" && go.GetComponent<EnemyVehicle>() != null);
+        Assert.Contains(Vehicles(), v => v.name != "LaneData[0](Clone)");
 
         PlayerPrefs.DeleteAll();
         Round();

@@ -92,23 +92,10 @@ public class ServiceTests : GameTest
         Assert.True(Shown(mui.LuckyDrawByCoinsBtn));
     }
 
-    static PlayUi GameOver()
-    {
-        PlayerPrefs.SetString("IsPlayTutorial", "No");
-        StartRound();
-        PlayUi pui = Script<PlayUi>();
-        Run(1);
-        pui.UpdateHealth(100);
-        Run(1.1f);
-        Assert.True(Shown(pui.GameOverTimer));
-        Assert.Equal(0, Time.timeScale);
-        return pui;
-    }
-
     [Fact]
     public void ReviveByAdResumesTheRound()
     {
-        PlayUi pui = GameOver();
+        PlayUi pui = GameOver(0);
         Tap("PlayUi.OnTimerAdClick");
         Assert.Equal("resuming . . .", pui.RewardedOrNotResultText.text);
         Assert.False(Shown(pui.GameOverPanel));
@@ -125,7 +112,7 @@ public class ServiceTests : GameTest
     [Fact]
     public void FailedReviveAdGoesOnToTheTallyAndItsInterstitial()
     {
-        PlayUi pui = GameOver();
+        PlayUi pui = GameOver(0);
         Advertisement.ResultForTest = ShowResult.Failed;
         Tap("PlayUi.OnTimerAdClick");
         Assert.Equal("video not available", pui.RewardedOrNotResultText.text);

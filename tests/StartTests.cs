@@ -46,6 +46,6 @@ public class StartTests : GameTest
         Assert.False(Shown(pui.convoPanel));
         Assert.InRange(pui.RunTimeDistanceCover() - before, 245, 255);
         Assert.Equal("No", PlayerPrefs.GetString("IsPlayTutorial"));
-        Assert.Equal(4, Engine.Objects.Count(go => go.activeInHierarchy && go.GetComponent<EnemyVehicle>() != null));
+        Assert.Equal(4, Vehicles().Length);
     }
 }
