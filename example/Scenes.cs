@@ -151,6 +151,7 @@ public static class Scenes
             { "SideWeapons", 8 }, { "DroneUpgrades", 10 }, { "LuckyDrawIsAwarded", 9 },
         });
         Hide(mui.keyBuysWhenPlayUnable, mui.LuckyDrawTapToContinueBtn, mui.RewardedAdVideoBtn);
+        mui.NotEnoughCoinsDesText.text = "play more or collect more\ncoins";
         foreach (GameObject[] row in new[] { mui.MainWeaponUpgrade, mui.SidePistolsObj, mui.TopMachineGunObj, mui.Cars, mui.SideWeapons, mui.DroneUpgrades, mui.LuckyDrawIsAwarded })
             Hide(row);
 
@@ -364,7 +365,9 @@ public static class Scenes
         Prefab("Missile", Falling("Missile", 0.5f, 1.5f));
         Prefab("EnemyFire", Falling("EnemyFire", 0.3f, 0.5f));
         Prefab("Magnet", new GameObject().AddComponent<Magnet>().gameObject);
-        GameObject boost = Body(new GameObject(), "Boost", 1.4f, 2.4f);
+        // At boost speed a vehicle moves up to 0.62 a physics step, so the boost reaches 0.7 past
+        // the car's front: a vehicle meets it a step before the car.
+        GameObject boost = Body(new GameObject(), "Boost", 1.4f, 3.4f);
         boost.AddComponent<Boost>();
         Prefab("Boost", boost);
         Prefab("Explosion2", Clearing("Explosion2"));

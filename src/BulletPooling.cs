@@ -13,7 +13,9 @@ public class BulletPooling : MonoBehaviour
     public GameObject MachineGunBullet;
     public GameObject DroneBullet;
 
-    public int RegulerBulletAmount = 60;
+    // Held fire at its heaviest is 6 regular bullets a 0.1 s volley, each out about 1.7 s (from
+    // the car at y -6 to OutOfSightY at 15 a second): about 108 at once.
+    public int RegulerBulletAmount = 120;
     public int MachineGunBulletAmount = 10;
     public int DroneBulletAmount = 10;
 

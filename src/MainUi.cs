@@ -2143,7 +2143,7 @@ public class MainUi : MonoBehaviour
             CarCoinImage.SetActive(false);
             CarCoinTextObj.SetActive(false);
             CarSelectTextObj.SetActive(true);
-            CarCoinTextObj.GetComponent<Text>().text = "Select";
+            CarSelectTextObj.GetComponent<Text>().text = "Select";
 
         }
         else
@@ -2472,9 +2472,8 @@ public class MainUi : MonoBehaviour
             PlayerPrefs.SetString("IsSideWeaponUpgraded", "Yes");
             SideWeaponLevelFillImage.fillAmount = 1f;
             SubSideWeaponLevelFillImage.fillAmount = 1f;
-            // The pistol object is picked by the current car (1-based), not by the side-weapon
-            // slot. CurrentCar must therefore be at least 1 here.
-            SidePistolsObj[PlayerPrefs.GetInt("CurrentCar") - 1].SetActive(true);
+            // The side weapon shows as the first pistol, as in Start and UpgradeSideWeapon.
+            SidePistolsObj[0].SetActive(true);
 
             PickedNumber = 6;
         }

@@ -244,15 +244,19 @@ public class EffectTests : GameTest
     {
         GameObject go = new GameObject("Path");
         MyHandles handles = go.AddComponent<MyHandles>();
-        handles.nodePoints = new[] { new Vector3(0, 0, 0), new Vector3(1, 2, 0), new Vector3(3, 0, 0) };
+        handles.nodePoints = new[] { new Vector3(0, 0, 0), new Vector3(1, 1, 0), new Vector3(2, 0, 0), new Vector3(3, 2, 0) };
         Gizmos.Lines.Clear();
         go.SendMessage("OnDrawGizmos");
-        Assert.Equal(40, Gizmos.Lines.Count);
+        Assert.Equal(60, Gizmos.Lines.Count);
         Assert.Equal(handles.nodePoints[0], Gizmos.Lines[0].Item1);
         Assert.Equal(handles.nodePoints[1], Gizmos.Lines[19].Item2);
-        Assert.Equal(handles.nodePoints[2], Gizmos.Lines[39].Item2);
-        for (int i = 1; i < 40; i++) Assert.Equal(Gizmos.Lines[i - 1].Item2, Gizmos.Lines[i].Item1);
-        Assert.Equal(TweenMath.CatmullRomPoint(handles.nodePoints[0], handles.nodePoints[0], handles.nodePoints[1], handles.nodePoints[2], 0.5f), Gizmos.Lines[9].Item2);
+        Assert.Equal(handles.nodePoints[3], Gizmos.Lines[59].Item2);
+        for (int i = 1; i < 60; i++) Assert.Equal(Gizmos.Lines[i - 1].Item2, Gizmos.Lines[i].Item1);
+        // Worked by hand: the middle span at t 0.5 bends below the straight line's y 0.5.
+        Vector3 middle = Gizmos.Lines[29].Item2;
+        Assert.Equal(1.5f, middle.x, 4);
+        Assert.Equal(0.4375f, middle.y, 4);
+        Assert.Equal(0f, middle.z, 4);
 
         Gizmos.Lines.Clear();
         handles.nodePoints = new[] { new Vector3(1, 1, 1) };

@@ -183,6 +183,9 @@ public class MenuTests : GameTest
         Assert.Equal(2, PlayerPrefs.GetInt("CurrentCar"));
         Assert.Equal("Selected", mui.CarSelectTextObj.GetComponent<Text>().text);
         Assert.False(mui.CarSelectButton.interactable);
+        Tap("MainUi.CarUpDown -1");
+        Assert.Equal("Select", mui.CarSelectTextObj.GetComponent<Text>().text);
+        Assert.True(Shown(mui.CarSelectTextObj));
     }
 
     [Fact]
@@ -226,7 +229,20 @@ public class MenuTests : GameTest
         mui = Script<MainUi>();
         Tap("MainUi.LuckyDrawByCoins");
         Assert.True(Shown(mui.NotEnoughCoinsPanel));
+        Assert.Equal("play more or collect more\ncoins", mui.NotEnoughCoinsDesText.text);
         Assert.Equal(100, PlayerPrefs.GetInt("TotalCoins"));
+
+        // The side-weapon prize (a roll over 0.96) on a fresh save, where CurrentCar is 0.
+        PlayerPrefs.DeleteAll();
+        StartWith("TotalCoins", 250);
+        mui = Script<MainUi>();
+        UnityEngine.Random.InitState(79);
+        Tap("MainUi.LuckyDrawByCoins");
+        Run(3.6f);
+        Assert.Equal("Yes", PlayerPrefs.GetString("IsSideWeaponUpgraded"));
+        Assert.True(Shown(mui.SidePistolsObj[0]));
+        Assert.True(Shown(mui.LuckyDrawIsAwarded[5]));
+        Assert.True(Shown(mui.LuckyDrawTapToContinueBtn));
     }
 
     /// <summary>The coins a draw may have granted: 125, 150 or 200, else none.</summary>

@@ -177,6 +177,27 @@ public class RoundTests : GameTest
     }
 
     [Fact]
+    public void HeaviestHeldFireNeverEmptiesTheGunPool()
+    {
+        PlayerPrefs.SetInt("CurrentMainWeaponUpgrade", 11);
+        PlayerPrefs.SetString("IsSideWeaponUpgraded", "Yes");
+        PlayerPrefs.SetString("IsTopGunUpgraded", "Yes");
+        PlayerPrefs.SetInt("CurrentDrone", 3);
+        PlayerPrefs.SetInt("CurrentCar", 1);
+        Round();
+        DriveInto("DoubleBulletP");
+        Run(0.05f);
+        Tap("PlayerSliderMovement.OnDown");
+        // A volley of six needs six free bullets, or bullets already past OutOfSightY.
+        System.Collections.Generic.List<GameObject> pool = Field<System.Collections.Generic.List<GameObject>>(BulletPooling.instance, "RegulerBulletList");
+        for (int frame = 0; frame < 3.5f * 60; frame++)
+        {
+            Engine.Frame();
+            Assert.True(pool.Count(b => !b.activeInHierarchy || b.transform.position.y > 20) >= 6);
+        }
+    }
+
+    [Fact]
     public void BulletsDrainAVehicleUntilItExplodesScoresAndDrops()
     {
         PlayUi pui = Round();
@@ -193,6 +214,32 @@ public class RoundTests : GameTest
         Assert.True(Count("Explosion2(Clone)") == 1 || Engine.Objects.Any(go => go.name == "Explosion2(Clone)"));
         Assert.True(Count("CoinsP(Clone)") + Engine.Objects.Count(go => go.name.EndsWith("P(Clone)") || go.name == "TwoX(Clone)") > 0);
         Assert.Contains(Vehicles(), v => v.transform.position.x == lane && v.transform.position.y > 10);
+    }
+
+    [Fact]
+    public void FiringVehicleDrivesDownFiresAndIsWreckedByBullets()
+    {
+        PlayUi pui = Round();
+        GameObject vehicle = new GameObject("FiringVehicle");
+        vehicle.AddComponent<Rigidbody2D>();
+        vehicle.AddComponent<SpriteRenderer>();
+        vehicle.AddComponent<BoxCollider2D>().size = new Vector2(1.2f, 2f);
+        new GameObject("LifeBar").AddComponent<Image>().transform.SetParent(vehicle.transform, false);
+        // Between lanes 1 and 2, where no lane vehicle takes its bullets and its fire misses the car.
+        vehicle.transform.position = new Vector3(-2.7f, 12, 0);
+        Tap("PlayerSliderMovement.OnDown");
+        Tap("slide PlayerMovementSliderObj -2.7");
+        vehicle.AddComponent<EnemyVehicleFiring>();
+        Run(0.65f);
+        Assert.InRange(vehicle.transform.position.y, 8.6f, 8.9f);
+        Assert.Equal(2, Count("EnemyFire(Clone)"));
+        Assert.Equal(0, Field<int>(pui, "KillScore"));
+        RunUntil(() => Field<int>(pui, "KillScore") > 0, 2);
+        Assert.Equal(20, Field<int>(pui, "KillScore"));
+        Assert.True(vehicle.GetComponentInChildren<Image>().enabled);
+        Assert.False(vehicle.GetComponent<SpriteRenderer>().enabled || vehicle.GetComponent<BoxCollider2D>().enabled);
+        Assert.Contains(Engine.Objects, go => go.name == "Explosion2(Clone)" && go.transform.position.x == -2.7f);
+        Assert.Equal("20", Engine.Objects.First(go => go.name == "ScoreCanvas(Clone)").GetComponentInChildren<Text>().text);
     }
 
     [Fact]
@@ -287,6 +334,9 @@ public class RoundTests : GameTest
         Run(3);
         Assert.False(GameManager.BoostIsOn);
         Assert.Null(Script<Boost>());
+        // More vehicles were wrecked in the car's lane, none reaching the car first.
+        Assert.True(Field<int>(pui, "KillScore") > 20);
+        Assert.Equal(10, pui.HealthSlider.value);
     }
 
     [Fact]
