@@ -189,11 +189,12 @@ public class RoundTests : GameTest
         Run(0.05f);
         Tap("PlayerSliderMovement.OnDown");
         // A volley of six needs six free bullets, or bullets already past OutOfSightY.
-        System.Collections.Generic.List<GameObject> pool = Field<System.Collections.Generic.List<GameObject>>(BulletPooling.instance, "RegulerBulletList");
+        BulletPooling bullets = BulletPooling.instance;
+        System.Collections.Generic.List<GameObject> pool = Field<System.Collections.Generic.List<GameObject>>(bullets, "RegulerBulletList");
         for (int frame = 0; frame < 3.5f * 60; frame++)
         {
             Engine.Frame();
-            Assert.True(pool.Count(b => !b.activeInHierarchy || b.transform.position.y > 20) >= 6);
+            Assert.True(pool.Count(b => !b.activeInHierarchy || b.transform.position.y > bullets.OutOfSightY) >= 6);
         }
     }
 
