@@ -115,6 +115,7 @@ public class Convo : MonoBehaviour {
 		}
 
 	public void Button1() {
+		StopCoroutine ("firstConvo");
 		StartCoroutine ("btn1");
 	}
 	/// <summary>
@@ -156,6 +157,7 @@ public class Convo : MonoBehaviour {
 	}
 	
 	public void Button2() {
+		StopCoroutine ("secondConvo");
 		StartCoroutine ("btn2");
 	}
 	IEnumerator btn2(){
@@ -172,8 +174,8 @@ public class Convo : MonoBehaviour {
 		foreach (char letter in story) {
 			
 			dialogues[3].text+=letter;
-			// This reply waits one second per letter and shows goButton only after the first wait.
-			yield return new WaitForSeconds (1);
+			// goButton shows after the first letter's wait.
+			yield return new WaitForSeconds (0.01f);
 			goButton.SetActive(true);
 		}
 	}
@@ -194,6 +196,7 @@ public class Convo : MonoBehaviour {
 	}
 	
 	public void Button3() {
+		StopCoroutine ("thirdConvo");
 		StartCoroutine ("btn3");
 	}
 	IEnumerator btn3(){
@@ -231,6 +234,7 @@ public class Convo : MonoBehaviour {
 	}
 	
 	public void Button4() {
+		StopCoroutine ("fourthConvo");
 		StartCoroutine ("btn4");
 	}
 	IEnumerator btn4(){
@@ -269,6 +273,7 @@ public class Convo : MonoBehaviour {
 	}
 	
 	public void Button5() {
+		StopCoroutine ("fifthConvo");
 		StartCoroutine ("btn5");
 	}
 	IEnumerator btn5(){
@@ -306,6 +311,7 @@ public class Convo : MonoBehaviour {
 	}
 	
 	public void Button6() {
+		StopCoroutine ("sixthConvo");
 		StartCoroutine ("btn6");
 	}
 	IEnumerator btn6(){

@@ -46,10 +46,9 @@ public class DailyRewardHandler : MonoBehaviour
 		// On first launch the stored date is now, so the first reward waits a full day.
 		if (!PlayerPrefs.HasKey ("PlayDate"))
 		{
-			// Written with a fixed pattern, but CollectDailyReward stores the culture-dependent
-			// default format. Both are read back with Convert.ToDateTime under the current
-			// culture.
-			PlayerPrefs.SetString ("PlayDate", System.DateTime.Now.ToString ("yyyy/MM/dd HH:mm:ss"));
+			// Written in the sortable pattern, as CollectDailyReward does, which Convert.ToDateTime
+			// reads back under any culture.
+			PlayerPrefs.SetString ("PlayDate", System.DateTime.Now.ToString ("s"));
 		}
 		if (!PlayerPrefs.HasKey ("Day")) {
 			// Day 1 is the default; the calendar starts at its first step.
@@ -146,8 +145,7 @@ public class DailyRewardHandler : MonoBehaviour
 
 	/// <summary>
 	/// Ticks once a second and shows a countdown derived from the time since oldDate. It exits only
-	/// when the Hours component equals 1 and then enables collecting. For example, after 1 h 0 min
-	/// the loop ends.
+	/// when a whole day has passed and then enables collecting.
 	/// </summary>
 	IEnumerator Counting()
 	{
@@ -160,7 +158,7 @@ public class DailyRewardHandler : MonoBehaviour
 				// For example, 2 h 15 min 10 s elapsed shows "time left 21 : 44 : 50". Fields are
 				// not zero-padded, and zero elapsed seconds show 60.
 				RewardInNext.text = "time left " + (23-difference.Hours) + " : " + (59-difference.Minutes) + " : " + (60-difference.Seconds);
-				if (difference.Hours == 1) {
+				if (difference.Days >= 1) {
 					break;
 				}
 			}
@@ -191,9 +189,8 @@ public void OnDailyCoinsReward()
 	{
 
 			Debug.Log("New Reward!");
-			// Uses the current culture's default format, which is what Convert.ToDateTime parses
-			// below.
-			string NewDate = System.Convert.ToString(System.DateTime.Now);
+			// The sortable pattern, which Convert.ToDateTime parses below under any culture.
+			string NewDate = System.DateTime.Now.ToString("s");
 			PlayerPrefs.SetString("PlayDate", NewDate);
 		// Each branch adds its reward to the matching PlayerPrefs total, refreshes the matching
 		// MainUi text, stores the next day and swaps the visible day object.

@@ -440,11 +440,11 @@ public class MainUi : MonoBehaviour
         if (PlayerPrefs.GetInt("CurrentCar") != 0)
         {
             CurrentCarShowing = PlayerPrefs.GetInt("CurrentCar");
+            CurrentSideWeaponShow = CurrentCarShowing;
         }
         CarUpDown(0);
 
-        // CurrentSideWeaponShow is loaded after CarUpDown(0) has already run, so that call used
-        // the inspector value. Later arrow presses move both indices together.
+        // The side-weapon index follows the car index; later arrow presses move both together.
         if (PlayerPrefs.GetInt("CurrentSideWeaponShow") != 0)
         {
             CurrentSideWeaponShow = PlayerPrefs.GetInt("CurrentSideWeaponShow");
@@ -735,8 +735,10 @@ public class MainUi : MonoBehaviour
         // loading.
         if (PlayerPrefs.GetInt("TotalKeys") > 0)
         {
-            // This re-marks the shown car as owned and current before loading, so play always
-            // starts with the car on screen.
+            // Play starts with the car on screen when it is owned, else with the saved car (car 1
+            // before any is saved); that car is re-marked as owned and current before loading.
+            if (!PlayerPrefs.GetString("CarNumber" + CurrentCarShowing.ToString() + "Selected").Equals("Yes"))
+                CurrentCarShowing = Mathf.Max(1, PlayerPrefs.GetInt("CurrentCar"));
             PlayerPrefs.SetString("CarNumber" + CurrentCarShowing.ToString() + "Selected", "Yes");//forcing the current car if the upgradation is missed due to any error
             PlayerPrefs.SetInt("CurrentCar", CurrentCarShowing);
             // LoadScene finishes at the end of the frame, so the key deduction below still runs
@@ -2612,9 +2614,9 @@ public class MainUi : MonoBehaviour
 
     public void upgradeDrone1()
     {
-        // Each drone stat costs 500 coins per step, is allowed only on an owned drone, and adds
-        // 0.1 to its saved fill. Example: after 3 steps the saved fill is 0.3.
-        if (PlayerPrefs.GetString("DroneNumber" + CurrentDroneShowing.ToString() + "Upgraded").Equals("Yes") && d1.fillAmount <= 1 & PlayerPrefs.GetInt("TotalCoins") >= 500)
+        // Each drone stat costs 500 coins per step, is allowed only on an owned drone while its bar
+        // is not full, and adds 0.1 to its saved fill. Example: after 3 steps the saved fill is 0.3.
+        if (PlayerPrefs.GetString("DroneNumber" + CurrentDroneShowing.ToString() + "Upgraded").Equals("Yes") && d1.fillAmount < 1 & PlayerPrefs.GetInt("TotalCoins") >= 500)
         {
             PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins") - 500);
             MainTotalCoins.text = PlayerPrefs.GetInt("TotalCoins").ToString();
@@ -2633,7 +2635,7 @@ public class MainUi : MonoBehaviour
 
     public void upgradeDrone2()
     {
-        if (PlayerPrefs.GetString("DroneNumber" + CurrentDroneShowing.ToString() + "Upgraded").Equals("Yes") && d2.fillAmount <= 1 & PlayerPrefs.GetInt("TotalCoins") >= 500)
+        if (PlayerPrefs.GetString("DroneNumber" + CurrentDroneShowing.ToString() + "Upgraded").Equals("Yes") && d2.fillAmount < 1 & PlayerPrefs.GetInt("TotalCoins") >= 500)
         {
             PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins") - 500);
             MainTotalCoins.text = PlayerPrefs.GetInt("TotalCoins").ToString();
@@ -2650,7 +2652,7 @@ public class MainUi : MonoBehaviour
 
     public void upgradeDrone3()
     {
-        if (PlayerPrefs.GetString("DroneNumber" + CurrentDroneShowing.ToString() + "Upgraded").Equals("Yes") && d3.fillAmount <= 1 & PlayerPrefs.GetInt("TotalCoins") >= 500)
+        if (PlayerPrefs.GetString("DroneNumber" + CurrentDroneShowing.ToString() + "Upgraded").Equals("Yes") && d3.fillAmount < 1 & PlayerPrefs.GetInt("TotalCoins") >= 500)
         {
             PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins") - 500);
             MainTotalCoins.text = PlayerPrefs.GetInt("TotalCoins").ToString();
@@ -2668,7 +2670,7 @@ public class MainUi : MonoBehaviour
 
     public void upgradeDrone4()
     {
-        if (PlayerPrefs.GetString("DroneNumber" + CurrentDroneShowing.ToString() + "Upgraded").Equals("Yes") && d4.fillAmount <= 1 & PlayerPrefs.GetInt("TotalCoins") >= 500)
+        if (PlayerPrefs.GetString("DroneNumber" + CurrentDroneShowing.ToString() + "Upgraded").Equals("Yes") && d4.fillAmount < 1 & PlayerPrefs.GetInt("TotalCoins") >= 500)
         {
             PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins") - 500);
             MainTotalCoins.text = PlayerPrefs.GetInt("TotalCoins").ToString();
@@ -2685,7 +2687,7 @@ public class MainUi : MonoBehaviour
 
     public void upgradeDrone5()
     {
-        if (PlayerPrefs.GetString("DroneNumber" + CurrentDroneShowing.ToString() + "Upgraded").Equals("Yes") && d5.fillAmount <= 1 & PlayerPrefs.GetInt("TotalCoins") >= 500)
+        if (PlayerPrefs.GetString("DroneNumber" + CurrentDroneShowing.ToString() + "Upgraded").Equals("Yes") && d5.fillAmount < 1 & PlayerPrefs.GetInt("TotalCoins") >= 500)
         {
             PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins") - 500);
             MainTotalCoins.text = PlayerPrefs.GetInt("TotalCoins").ToString();
@@ -2703,7 +2705,7 @@ public class MainUi : MonoBehaviour
 
     public void upgradeDrone6()
     {
-        if (PlayerPrefs.GetString("DroneNumber" + CurrentDroneShowing.ToString() + "Upgraded").Equals("Yes") && d6.fillAmount <= 1 & PlayerPrefs.GetInt("TotalCoins") >= 500)
+        if (PlayerPrefs.GetString("DroneNumber" + CurrentDroneShowing.ToString() + "Upgraded").Equals("Yes") && d6.fillAmount < 1 & PlayerPrefs.GetInt("TotalCoins") >= 500)
         {
             PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins") - 500);
             MainTotalCoins.text = PlayerPrefs.GetInt("TotalCoins").ToString();
@@ -2720,7 +2722,7 @@ public class MainUi : MonoBehaviour
 
     public void upgradeDrone7()
     {
-        if (PlayerPrefs.GetString("DroneNumber" + CurrentDroneShowing.ToString() + "Upgraded").Equals("Yes") && d7.fillAmount <= 1 & PlayerPrefs.GetInt("TotalCoins") >= 500)
+        if (PlayerPrefs.GetString("DroneNumber" + CurrentDroneShowing.ToString() + "Upgraded").Equals("Yes") && d7.fillAmount < 1 & PlayerPrefs.GetInt("TotalCoins") >= 500)
         {
             PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins") - 500);
             MainTotalCoins.text = PlayerPrefs.GetInt("TotalCoins").ToString();
@@ -2738,7 +2740,7 @@ public class MainUi : MonoBehaviour
 
     public void upgradeDrone8()
     {
-        if (PlayerPrefs.GetString("DroneNumber" + CurrentDroneShowing.ToString() + "Upgraded").Equals("Yes") && d8.fillAmount <= 1 & PlayerPrefs.GetInt("TotalCoins") >= 500)
+        if (PlayerPrefs.GetString("DroneNumber" + CurrentDroneShowing.ToString() + "Upgraded").Equals("Yes") && d8.fillAmount < 1 & PlayerPrefs.GetInt("TotalCoins") >= 500)
         {
             PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins") - 500);
             MainTotalCoins.text = PlayerPrefs.GetInt("TotalCoins").ToString();
@@ -2756,7 +2758,7 @@ public class MainUi : MonoBehaviour
 
     public void upgradeDrone9()
     {
-        if (PlayerPrefs.GetString("DroneNumber" + CurrentDroneShowing.ToString() + "Upgraded").Equals("Yes") && d9.fillAmount <= 1 & PlayerPrefs.GetInt("TotalCoins") >= 500)
+        if (PlayerPrefs.GetString("DroneNumber" + CurrentDroneShowing.ToString() + "Upgraded").Equals("Yes") && d9.fillAmount < 1 & PlayerPrefs.GetInt("TotalCoins") >= 500)
         {
             PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins") - 500);
             MainTotalCoins.text = PlayerPrefs.GetInt("TotalCoins").ToString();
@@ -2774,7 +2776,7 @@ public class MainUi : MonoBehaviour
 
     public void upgradeDrone10()
     {
-        if (PlayerPrefs.GetString("DroneNumber" + CurrentDroneShowing.ToString() + "Upgraded").Equals("Yes") && d10.fillAmount <= 1 & PlayerPrefs.GetInt("TotalCoins") >= 500)
+        if (PlayerPrefs.GetString("DroneNumber" + CurrentDroneShowing.ToString() + "Upgraded").Equals("Yes") && d10.fillAmount < 1 & PlayerPrefs.GetInt("TotalCoins") >= 500)
         {
             PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins") - 500);
             MainTotalCoins.text = PlayerPrefs.GetInt("TotalCoins").ToString();

@@ -138,11 +138,13 @@ public class PatternEnemyVehicle : MonoBehaviour
             // Health can go below zero here, and Image.fillAmount clamps it to 0..1.
             VehicleLifefillimage.fillAmount = bulletshits / DestroyMeAfterBullets;
             // The object is kept alive with sprite and collider off, so the coin coroutine can run
-            // on it. With the collider off, no further triggers can count a second kill.
+            // on it. With the collider off, no further triggers can count a second kill, and its
+            // firing stops.
             if (bulletshits <= 0)
             {
                 spriterenderer.enabled = false;
                 polygonCollider2d.enabled = false;
+                CancelInvoke("shoot");
                 Instantiate(Resources.Load("Explosion2"), transform.position, Quaternion.Euler(0, 0, 0));
                 GameObject score = (GameObject)Instantiate(Resources.Load("ScoreCanvas"), transform.position, Quaternion.Euler(0, 0, 0));
                 // 2X only changes the popup here: red text with double the score.
@@ -217,6 +219,7 @@ public class PatternEnemyVehicle : MonoBehaviour
             {
                 spriterenderer.enabled = false;
                 polygonCollider2d.enabled = false;
+                CancelInvoke("shoot");
                 Instantiate(Resources.Load("Explosion2"), transform.position, Quaternion.Euler(0, 0, 0));
                 GameObject score = (GameObject)Instantiate(Resources.Load("ScoreCanvas"), transform.position, Quaternion.Euler(0, 0, 0));
                 // This popup shows the base score with no 2X colour or doubling.
@@ -291,6 +294,7 @@ public class PatternEnemyVehicle : MonoBehaviour
             {
                 spriterenderer.enabled = false;
                 polygonCollider2d.enabled = false;
+                CancelInvoke("shoot");
                 Instantiate(Resources.Load("Explosion2"), transform.position, Quaternion.Euler(0, 0, 0));
                 GameObject score = (GameObject)Instantiate(Resources.Load("ScoreCanvas"), transform.position, Quaternion.Euler(0, 0, 0));
                 score.GetComponentInChildren<Text>().text = KillScoreOfThis.ToString();
@@ -340,6 +344,7 @@ public class PatternEnemyVehicle : MonoBehaviour
             VehicleLifefillimage.fillAmount = bulletshits / DestroyMeAfterBullets;
             spriterenderer.enabled = false;
             polygonCollider2d.enabled = false;
+            CancelInvoke("shoot");
             Instantiate(Resources.Load("Explosion2"), transform.position, Quaternion.Euler(0, 0, 0));
             GameObject score = (GameObject)Instantiate(Resources.Load("ScoreCanvas"), transform.position, Quaternion.Euler(0, 0, 0));
             if (!playui.TwoXIsOn)

@@ -184,13 +184,13 @@ public class PlayUi : MonoBehaviour
 
             T1.text += c;
             // The continue button shows once the first character is drawn. Pressing it early
-            // starts the next line while this coroutine keeps typing into a label that is already
-            // hidden.
+            // stops this typing and starts the next line.
             fB.SetActive(true);
             yield return new WaitForSeconds(0.01f);
         }
     }
     public void fButton() {
+        StopCoroutine("OnFirstPlayConvo");
         StartCoroutine("secondConvo");
     }
     /// <summary>
@@ -214,6 +214,7 @@ public class PlayUi : MonoBehaviour
     }
     public void sButton()
     {
+        StopCoroutine("secondConvo");
         StartCoroutine("thirdConvo");
     }
     public IEnumerator thirdConvo()
@@ -234,6 +235,7 @@ public class PlayUi : MonoBehaviour
     }
     public void tButton()
     {
+        StopCoroutine("thirdConvo");
         StartCoroutine("fourthConvo");
     }
     IEnumerator fourthConvo()
@@ -400,10 +402,10 @@ public class PlayUi : MonoBehaviour
         }
     }
     /// <summary>
-    /// Returns the field, not the slider. Damage lowers only the slider, so this stays at 100.
+    /// Returns the health the slider shows, which damage lowers.
     /// </summary>
     public int GetHealth() {
-        return Health;
+        return (int)HealthSlider.value;
     }
 
     public void OnPause()

@@ -142,9 +142,7 @@ public class PlayerManager : MonoBehaviour
         else if (other.CompareTag("DiamondP"))
         {
             print("Add One Diamond");
-            // Diamonds here call the coin counter, while the trigger path for diamonds adds
-            // nothing.
-            playui.UpdatePlayCoins();
+            PlayerPrefs.SetInt("TotalDiamonds", PlayerPrefs.GetInt("TotalDiamonds") + 1);
 
             Destroy(other.gameObject);
         }
@@ -252,8 +250,7 @@ public class PlayerManager : MonoBehaviour
 
         else if (other.CompareTag("EnemyFire"))
         {
-            // Enemy fire still hurts during a boost, and then does PlayerMaxArmor damage instead
-            // of 2.
+            // Enemy fire costs 2 health; like a missile, it does no harm during a boost.
             if (!GameManager.BoostIsOn)
             {
                 playui.UpdateHealth(2);
@@ -261,7 +258,6 @@ public class PlayerManager : MonoBehaviour
             }
             else
             {
-                playui.UpdateHealth(PlayerPrefs.GetInt("PlayerMaxArmor"));
                 Destroy(other.gameObject);
             }
         }
@@ -303,6 +299,7 @@ public class PlayerManager : MonoBehaviour
         else if (other.CompareTag("DiamondP"))
         {
             print("Add One Diamond");
+            PlayerPrefs.SetInt("TotalDiamonds", PlayerPrefs.GetInt("TotalDiamonds") + 1);
 
             Destroy(other.gameObject);
         }

@@ -47,9 +47,8 @@ public class PlayerMovement : MonoBehaviour
             // Eases toward the target x by deltaTime/1.5 of the gap; at 60 fps that is about 1.1%
             // per frame.
             rb2D.position = Vector2.Lerp(rb2D.position, new Vector2(finalPosition.x,rb2D.position.y), Time.deltaTime / V_delta);
-            // This second ease steers x toward the target's y value, so vertical drag also pushes
-            // the car sideways.
-            rb2D.position = Vector2.Lerp(rb2D.position, new Vector2(finalPosition.y,rb2D.position.y), Time.deltaTime / V_delta);
+            // The second ease does the same for y, so vertical drag moves the car up and down.
+            rb2D.position = Vector2.Lerp(rb2D.position, new Vector2(rb2D.position.x,finalPosition.y), Time.deltaTime / V_delta);
         }
 
         // Hard bounds: x within ±3.34, y between -8 and 7, applied every frame whether or not a

@@ -176,8 +176,14 @@ public class EffectTests : GameTest
         Engine.Frame();
         Input.SetMouse(new Vector3(400, 100, 0), true);
         Engine.Frame();
-        float expectedX = Mathf.Lerp(Mathf.Lerp(0, 300, (1 / 60f) / 1.5f), 2 / 60f, (1 / 60f) / 1.5f);
+        float expectedX = 300 * (1 / 60f) / 1.5f;
         Assert.Equal(expectedX, body.transform.position.x, 3);
+        // A vertical drag moves the car up, not sideways.
+        float y0 = body.transform.position.y;
+        Input.SetMouse(new Vector3(400, 400, 0), true);
+        Engine.Frame();
+        Assert.Equal(expectedX, body.transform.position.x, 3);
+        Assert.Equal(y0 + 300 * (1 / 60f) / 1.5f + 1 / 60f, body.transform.position.y, 3);
         for (int i = 0; i < 60; i++)
         {
             Input.SetMouse(new Vector3(400 + 1000 * i, 100, 0), true);

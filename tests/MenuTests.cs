@@ -173,6 +173,10 @@ public class MenuTests : GameTest
         Tap("MainUi.PurchaseOrSelectCar");
         Assert.Equal("No", PlayerPrefs.GetString("CarNumber2Selected"));
         Assert.Equal(5, PlayerPrefs.GetInt("TotalDiamonds"));
+        // Play with an unbought car on screen starts with the owned one.
+        Tap("MainUi.OnPlayPressed");
+        Assert.Equal("No", PlayerPrefs.GetString("CarNumber2Selected"));
+        Assert.Equal(1, PlayerPrefs.GetInt("CurrentCar"));
 
         PlayerPrefs.DeleteAll();
         StartWith("TotalDiamonds", 405);
@@ -186,6 +190,16 @@ public class MenuTests : GameTest
         Tap("MainUi.CarUpDown -1");
         Assert.Equal("Select", mui.CarSelectTextObj.GetComponent<Text>().text);
         Assert.True(Shown(mui.CarSelectTextObj));
+
+        // A saved car past the first shows its own side weapon, and both step together.
+        PlayerPrefs.SetString("CarNumber5Selected", "Yes");
+        StartWith("CurrentCar", 5);
+        mui = Script<MainUi>();
+        Assert.True(Shown(mui.SideWeapons[4]));
+        Tap("MainUi.CarUpDown -1");
+        Assert.True(Shown(mui.Cars[3]));
+        Assert.True(Shown(mui.SideWeapons[3]));
+        Assert.False(Shown(mui.SideWeapons[4]));
     }
 
     [Fact]
@@ -204,6 +218,12 @@ public class MenuTests : GameTest
         Tap("MainUi.upgradeDrone1");
         Assert.Equal(500, PlayerPrefs.GetInt("TotalCoins"));
         Assert.Equal(0.2f, mui.d1.fillAmount, 3);
+
+        // A full bar takes no more coins, also after the menu is loaded again.
+        PlayerPrefs.SetFloat("FirstFill", 1);
+        Start();
+        Tap("MainUi.upgradeDrone1");
+        Assert.Equal(500, PlayerPrefs.GetInt("TotalCoins"));
     }
 
     [Fact]

@@ -68,6 +68,7 @@ public class RoundEndTests : GameTest
         SteerTo(enemy.transform.position.x);
         RunUntil(() => MovingEnemy() == null, 10);
         Assert.True(Field<int>(pui, "KillScore") >= 20);
+        Assert.False(enemy.GetComponent<PatternEnemyVehicle>().IsInvoking("shoot"));
         Run(9);
         Assert.Null(MovingEnemy());
         RunUntil(() => MovingEnemy() != null, 1.5f);
@@ -300,5 +301,19 @@ public class RoundEndTests : GameTest
         Assert.Equal(2, PlayerPrefs.GetInt("CL"));
         Assert.Equal("(dialogue line 2)", convo.dialogues[2].text);
         Assert.True(Shown(convo.B2));
+        Tap("Convo.Button2");
+        Run(1);
+        Assert.Equal("(dialogue line 3)", convo.dialogues[3].text);
+        Assert.True(Shown(convo.goButton));
+
+        // Pressed while the line still types, the button stays hidden.
+        Tap("Convo.GoButon");
+        Tap("Convo.firstCall");
+        Engine.Frame();
+        Tap("Convo.Button3");
+        Engine.Frame();
+        Assert.False(Shown(convo.B3));
+        Run(1);
+        Assert.Equal("(dialogue line 5)", convo.dialogues[5].text);
     }
 }

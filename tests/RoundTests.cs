@@ -17,6 +17,8 @@ public class RoundTests : GameTest
         Engine.Frame();
         Assert.Equal(typed + 1, pui.T1.text.Length);
         Tap("PlayUi.fButton");
+        Engine.Frame();
+        Assert.False(Shown(pui.fB));
         Run(1);
         Assert.False(Shown(pui.T1.gameObject));
         Assert.Equal("(story line T2)", pui.T2.text);
@@ -292,6 +294,13 @@ public class RoundTests : GameTest
         DriveInto("HealthP");
         Run(0.05f);
         Assert.Equal(10, pui.HealthSlider.value);
+        GameObject diamond = new GameObject("Diamond");
+        diamond.tag = "DiamondP";
+        diamond.AddComponent<BoxCollider2D>();
+        diamond.transform.position = Car().transform.position;
+        Run(0.05f);
+        Assert.Equal(6, PlayerPrefs.GetInt("TotalDiamonds"));
+        Assert.True(diamond == null);
     }
 
     [Fact]
@@ -362,9 +371,15 @@ public class RoundTests : GameTest
 
         DriveInto("MagnetP");
         DriveInto("BoostP");
-        Run(0.05f);
+        Run(0.2f);
+        // A boost shields the car from enemy fire.
+        float health = pui.HealthSlider.value;
         DriveInto("EnemyFire");
         Run(0.05f);
+        Assert.Equal(health, pui.HealthSlider.value);
+        Assert.Null(Obj("EnemyFire(Clone)"));
+        pui.UpdateHealth(10);
+        Engine.Frame();
         Assert.Equal(0, pui.HealthSlider.value);
         Assert.Null(Car());
         Assert.Null(Script<Magnet>());

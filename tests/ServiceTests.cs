@@ -160,6 +160,13 @@ public class ServiceTests : GameTest
         Tap("DailyRewardHandler.BackToMain");
         Assert.True(Shown(daily.MainPanel));
         Assert.False(Shown(daily.DailyRewardPanel));
+
+        // An hour after the last reward the next one still waits.
+        PlayerPrefs.SetString("PlayDate", DateTime.Now.AddHours(-1).ToString("s"));
+        Start();
+        Run(1.1f);
+        Assert.False(Shown(Script<DailyRewardHandler>().CollectDailyRewardObj));
+        Assert.StartsWith("time left 22 : ", Script<DailyRewardHandler>().RewardInNext.text);
     }
 
     static DailyRewardHandler StartOnDay(int day)
