@@ -164,9 +164,10 @@ public class ServiceTests : GameTest
         // An hour after the last reward the next one still waits.
         PlayerPrefs.SetString("PlayDate", DateTime.Now.AddHours(-1).ToString("s"));
         Start();
+        daily = Script<DailyRewardHandler>();
         Run(1.1f);
-        Assert.False(Shown(Script<DailyRewardHandler>().CollectDailyRewardObj));
-        Assert.StartsWith("time left 22 : ", Script<DailyRewardHandler>().RewardInNext.text);
+        Assert.False(Shown(daily.CollectDailyRewardObj));
+        Assert.StartsWith("time left 22 : ", daily.RewardInNext.text);
     }
 
     static DailyRewardHandler StartOnDay(int day)
